@@ -31,8 +31,6 @@ namespace TernaryTrie
         public Trie()
         {
             MakeEmpty();
-            // MakeEmpty only clears root, so the count is reset here on its own.
-            size = 0;
         }
 
         public bool Insert(string key, T value)
@@ -147,6 +145,7 @@ namespace TernaryTrie
         public void MakeEmpty()
         {
             root = null;
+            size = 0;
         }
 
         public bool Empty()

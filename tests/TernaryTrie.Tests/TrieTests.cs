@@ -52,6 +52,20 @@ namespace TernaryTrie.Tests
         }
 
         [Fact]
+        public void MakeEmptyClearsTheWordsAndTheCount()
+        {
+            Trie<int> trie = DemoTrie();
+
+            trie.MakeEmpty();
+
+            Assert.True(trie.Empty());
+            Assert.Equal(0, trie.Size());
+            Assert.False(trie.Contains("bag"));
+            Assert.True(trie.Insert("bag", 10));
+            Assert.Equal(1, trie.Size());
+        }
+
+        [Fact]
         public void ValueAndContainsFindOnlyStoredKeys()
         {
             Trie<int> trie = DemoTrie();
