@@ -258,10 +258,8 @@ namespace TernaryTrie
             {
                 Autocomplete(p.low, key, prefix, keysList);
 
-                // key holds the characters above this node, without p.ch, so the prefix test does
-                // not look at the final character. For prefix "be", "beet" passes because its key
-                // is "bee".
-                if (!p.value.Equals(default(T)) && key.StartsWith(prefix)
+                // key holds the characters above this node, so the whole word is key + p.ch.
+                if (!p.value.Equals(default(T)) && (key + p.ch).StartsWith(prefix)
                     && int.Parse(p.value.ToString()) > 0)
                 {
                     keysList.Add(key + p.ch);

@@ -96,6 +96,7 @@ namespace TernaryTrie.Tests
 
             Assert.Equal(new[] { "bag", "bagel", "bat", "beet" }, trie.Autocomplete("B"));
             Assert.Equal(new[] { "beet" }, trie.Autocomplete("Be"));
+            Assert.Equal(new[] { "bag", "bagel" }, trie.Autocomplete("Bag"));
         }
     }
 }
