@@ -62,10 +62,10 @@ namespace TernaryTrie
                 if (i + 1 == key.Length)
                 {
                     // A stored value equal to default(T) marks "no word ends here", so such a
-                    // value can never be told apart from absence, and inserting it leaves the node
-                    // empty without counting it. A duplicate key returns false and keeps the old
-                    // value.
-                    if (!p.value.Equals(default(T)))
+                    // value can never be told apart from absence, and inserting it returns false and
+                    // leaves the node empty without counting it. A duplicate key returns false and
+                    // keeps the old value.
+                    if (!Equals(p.value, default(T)) || Equals(value, default(T)))
                     {
                         return false;
                     }
@@ -132,7 +132,7 @@ namespace TernaryTrie
                 {
                     if (++i == key.Length)
                     {
-                        return !current.value.Equals(default(T));
+                        return !Equals(current.value, default(T));
                     }
 
                     current = current.middle;
@@ -170,7 +170,7 @@ namespace TernaryTrie
                 // In-order walk (low, node, middle, high) prints the words in character order.
                 Print(p.low, key);
 
-                if (!p.value.Equals(default(T)))
+                if (!Equals(p.value, default(T)))
                 {
                     Console.WriteLine(key + p.ch + " " + p.value);
                 }
@@ -225,9 +225,8 @@ namespace TernaryTrie
                         fullKeyString = fullKeyString.Remove(x, 1);
                     }
 
-                    if (!p.value.Equals(default(T))
-                        && fullKeyString.StartsWith(patternNoWild)
-                        && int.Parse(p.value.ToString()) > 0)
+                    if (!Equals(p.value, default(T))
+                        && fullKeyString.StartsWith(patternNoWild))
                     {
                         keysList.Add(key + p.ch);
                     }
@@ -259,8 +258,7 @@ namespace TernaryTrie
                 Autocomplete(p.low, key, prefix, keysList);
 
                 // key holds the characters above this node, so the whole word is key + p.ch.
-                if (!p.value.Equals(default(T)) && (key + p.ch).StartsWith(prefix)
-                    && int.Parse(p.value.ToString()) > 0)
+                if (!Equals(p.value, default(T)) && (key + p.ch).StartsWith(prefix))
                 {
                     keysList.Add(key + p.ch);
                 }

@@ -49,6 +49,13 @@ namespace TernaryTrie.Tests
             Assert.False(trie.Insert("car", 2));
             Assert.Equal(1, trie.Value("car"));
             Assert.Equal(1, trie.Size());
+
+            // A reference type's default value is null.
+            Trie<string> names = new Trie<string>();
+            Assert.True(names.Insert("car", "red"));
+            Assert.False(names.Insert("car", "blue"));
+            Assert.Equal("red", names.Value("car"));
+            Assert.False(names.Contains("ca"));
         }
 
         [Fact]
@@ -87,6 +94,9 @@ namespace TernaryTrie.Tests
 
             Assert.Equal(new[] { "bag", "bat" }, trie.PartialMatch("Ba."));
             Assert.Equal(new[] { "abc", "bag", "bat", "cab" }, trie.PartialMatch("..."));
+
+            trie.Insert("bad", -5);
+            Assert.Equal(new[] { "bad", "bag", "bat" }, trie.PartialMatch("ba."));
         }
 
         [Fact]
@@ -97,6 +107,9 @@ namespace TernaryTrie.Tests
             Assert.Equal(new[] { "bag", "bagel", "bat", "beet" }, trie.Autocomplete("B"));
             Assert.Equal(new[] { "beet" }, trie.Autocomplete("Be"));
             Assert.Equal(new[] { "bag", "bagel" }, trie.Autocomplete("Bag"));
+
+            trie.Insert("bad", -5);
+            Assert.Equal(new[] { "bad", "bag", "bagel", "bat" }, trie.Autocomplete("ba"));
         }
     }
 }
